@@ -1,0 +1,18 @@
+using UnityEngine;
+using Invector.CharacterController.Actions;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+    public class button_listner : MonoBehaviour {
+
+    GameObject player_selected;
+    vFreeClimb climb_script;
+
+    public void assign_player_climb_listner(GameObject temp){
+        player_selected = temp;
+        climb_script = player_selected.GetComponent<vFreeClimb>();
+        // Each call adds another listener and keeps earlier ones, so repeated calls make one click
+        // climb repeatedly.
+        this.GetComponent<Button>().onClick.AddListener(climb_script.action_climb);
+    }
+}
