@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MouseLook : MonoBehaviour {
+
+	public float noiseX;
+
+	public float noiseY;
+}
