@@ -558,6 +558,13 @@ public class main_menu_1 : MonoBehaviour
 			i.show();
 		}
 	}
+	/// <summary>
+	/// purchase_succeeded sends this to the menu's camera when coins are credited.
+	/// </summary>
+	public void coins_increased()
+	{
+		show_total_coins();
+	}
 	void Update()
 	{
 

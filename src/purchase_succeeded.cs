@@ -36,6 +36,9 @@ public class purchase_succeeded : MonoBehaviour {
 	
 	public void ads_purchased_CB(){
 		
+		PlayerPrefs.SetInt("ads_bought",1);
+
+		check_should_show_ads ();
 	}
 	
 	public void coins1PurchaseSuccessCb()
