@@ -170,8 +170,8 @@ public static class Program {
 		menu.env_obj = hide(make("menu_environment", null));
 		menu.objs_to_disable = new[] { make("logo", null) };
 		menu.lang_objs_to_disable = new[] { make("language_flags", null) };
-		menu.music = new[] { make("music_on", menu.setting_menu_panel, typeof(Image)), make("music_off", menu.setting_menu_panel, typeof(Image)) };
-		menu.sound = new[] { make("sound_on", menu.setting_menu_panel, typeof(Image)), make("sound_off", menu.setting_menu_panel, typeof(Image)) };
+		menu.music = new[] { make("music_unmute", menu.setting_menu_panel, typeof(Image)), make("music_mute", menu.setting_menu_panel, typeof(Image)) };
+		menu.sound = new[] { make("sound_mute", menu.setting_menu_panel, typeof(Image)), make("sound_unmute", menu.setting_menu_panel, typeof(Image)) };
 
 		GameObject characters = tagged(make("character_main_menu", null, typeof(character_selection_main_menu)), "character_main_menu");
 		GameObject roger = hide(make("roger", characters));
@@ -261,13 +261,12 @@ public static class Program {
 		GameObject enemy = tagged(make("enemy", prefabs, typeof(BoxCollider), typeof(enemy_controller)), "Enemy");
 		enemy.GetComponent<enemy_controller>().health = 4;
 		starter.prefabs_enemy_objs = new[] { skeet, enemy };
-		make("bullet", prefabs, typeof(BoxCollider), typeof(player_bullet_mover)).GetComponent<player_bullet_mover>().target = new Vector3(0, 1, 15);
 	}
 
 	static GameObject environment(string name, GameObject prefabs, float health_value, float star_time){
 		GameObject env = tagged(make(name, prefabs, typeof(array_start_pos), typeof(player_start)), "env");
 		array_start_pos pos = env.GetComponent<array_start_pos>();
-		pos.player_start_pos = point("player_start", env, 0, 0, 0);
+		pos.player_start_pos = point("player_start", env, 0, 0, 1);
 		pos.array_enemy_pos = new[] { point("enemy_pos_0", env, -5, 1, 15), point("enemy_pos_1", env, 5, 1, 15), point("enemy_pos_2", env, 0, 1, 15) };
 		pos.level_elements = new[] { 0, 1, 0 };
 		pos.more_than_health_value = health_value;
