@@ -96,6 +96,9 @@ public class main_menu_1 : MonoBehaviour
 						
 						isSoundMute = false;
 				}
+				// The sound scripts read the settings from GameManager1.
+				GameManager1.isMusicMute = isMusicMute;
+				GameManager1.isSoundMute = isSoundMute;
 			#endregion
 
 			#region levels_unlock

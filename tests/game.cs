@@ -14,16 +14,21 @@ public class game : IDisposable {
 
 	public static string log { get { return output.ToString(); } }
 
-	// A fresh install: no saved values, the scripts' static state as at a start.
+	// A fresh install: no saved values.
 	public static void reset(){
 		output = new StringWriter();
 		Console.SetOut(output);
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game_tests_playerprefs.txt");
 		PlayerPrefs.DeleteAll();
-		Engine.reset();
 		Application.platform = RuntimePlatform.Android;
+		new_process();
+	}
+
+	// The engine's and the scripts' static state as at a start.
+	static void new_process(){
+		Engine.reset();
 		GameManager.level_no = 0;
-		GameManager1.isSoundMute = false;
+		GameManager1.isMusicMute = GameManager1.isSoundMute = false;
 		Gun.Zooming = false;
 		guided_golden_shot.is_auto_shot = false;
 		golden_effect_controller.is_golden_bullet = false;
@@ -36,7 +41,7 @@ public class game : IDisposable {
 
 	// The app started again: saved values are kept.
 	public static void restart(){
-		Engine.reset();
+		new_process();
 		Program.start();
 	}
 

@@ -113,7 +113,10 @@ public class menu_tests : game {
 		run("camera back_of_setting_pressed");
 		Assert.Equal("yes", PlayerPrefs.GetString("Sound"));
 		Assert.Equal(clicks, count("sound: click"));
-		run("camera setting_btn_pressed", "camera sound_clicked_off sound_unmute", "camera back_of_setting_pressed");
+		restart();
+		run("camera play_btn_presssed");
+		Assert.Equal(clicks, count("sound: click"));
+		run("camera back_of_level_selection_pressed", "camera setting_btn_pressed", "camera sound_clicked_off sound_unmute", "camera back_of_setting_pressed");
 		Assert.Equal(clicks + 1, count("sound: click"));
 	}
 
