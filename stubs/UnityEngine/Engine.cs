@@ -11,7 +11,7 @@ namespace UnityEngine {
 
 		public static Dictionary<int, System.Action> scenes = new Dictionary<int, System.Action>();
 
-		public static int frame_count;
+		internal static int frame_count;
 
 		internal static double now;
 

@@ -166,8 +166,6 @@ namespace UnityEngine {
 		public void SendMessage(string method_name, object value){ game_object.SendMessage(method_name, value); }
 
 		public void SendMessage(string method_name, SendMessageOptions options){ game_object.SendMessage(method_name, options); }
-
-		public void SendMessage(string method_name, object value, SendMessageOptions options){ game_object.SendMessage(method_name, value, options); }
 	}
 
 	public class Behaviour : Component {
