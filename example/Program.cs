@@ -40,11 +40,12 @@ public static class Program {
 			show();
 			return;
 		}
-		GameObject target = find(words[words[0] == "trigger" || words[0] == "collide" ? 1 : 0]);
+		bool contact = words[0] == "trigger" || words[0] == "collide";
+		GameObject target = find(words[contact ? 1 : 0]);
 		if(target == null){
 			return;
 		}
-		if(words[0] == "trigger" || words[0] == "collide"){
+		if(contact){
 			GameObject other = find(words[2]);
 			if(other == null){
 				return;
@@ -76,22 +77,18 @@ public static class Program {
 			return null;
 		}
 		foreach(MonoBehaviour script in Object.FindObjectsOfType(typeof(MonoBehaviour))){
-			if(script.gameObject != target){
+			MethodInfo handler = Engine.method(script.GetType(), method, 1);
+			if(script.gameObject != target || handler == null){
 				continue;
 			}
-			foreach(MethodInfo m in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)){
-				if(m.Name != method || m.GetParameters().Length != 1){
-					continue;
-				}
-				Type type = m.GetParameters()[0].ParameterType;
-				if(type == typeof(GameObject)){
-					return GameObject.Find(arg);
-				}
-				if(typeof(Component).IsAssignableFrom(type)){
-					return GameObject.Find(arg).GetComponent(type);
-				}
-				return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+			Type type = handler.GetParameters()[0].ParameterType;
+			if(type == typeof(GameObject)){
+				return GameObject.Find(arg);
 			}
+			if(typeof(Component).IsAssignableFrom(type)){
+				return GameObject.Find(arg).GetComponent(type);
+			}
+			return Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 		}
 		return arg;
 	}

@@ -122,40 +122,27 @@ namespace UnityEngine {
 
 		internal static void activation_changed(GameObject go){
 			if(building) return;
-			foreach(Component c in go.components.ToArray()){
-				if(!(c is MonoBehaviour mb)) continue;
-				if(go.activeInHierarchy) awaken(mb);
-				else if(mb.live){
-					mb.live = false;
-					call(mb, "OnDisable", null);
-				}
-			}
+			foreach(Component c in go.components.ToArray())
+				if(c is MonoBehaviour mb) refresh(mb);
 			foreach(Transform child in go.transform.children.ToArray())
 				if(child.gameObject.active_self) activation_changed(child.gameObject);
 		}
 
-		// Awake once, then OnEnable, for a script of an active object.
-		internal static void awaken(MonoBehaviour mb){
-			if(building || !mb.gameObject.activeInHierarchy) return;
-			if(!mb.awoken){
+		// Awake once for a script of an active object, then OnEnable or OnDisable as the script
+		// comes to run (enabled, on an active object) or stops.
+		internal static void refresh(MonoBehaviour mb){
+			if(building) return;
+			if(mb.gameObject.activeInHierarchy && !mb.awoken){
 				mb.awoken = true;
 				call(mb, "Awake", null);
 			}
-			if(mb.enabled && !mb.live && !mb.destroyed){
-				mb.live = true;
-				call(mb, "OnEnable", null);
-			}
+			bool live = mb.gameObject.activeInHierarchy && mb.enabled && !mb.destroyed;
+			if(live == mb.live) return;
+			mb.live = live;
+			call(mb, live ? "OnEnable" : "OnDisable", null);
 		}
 
-		internal static void enabled_changed(MonoBehaviour mb){
-			if(mb.enabled) awaken(mb);
-			else if(mb.live){
-				mb.live = false;
-				call(mb, "OnDisable", null);
-			}
-		}
-
-		internal static MethodInfo method(System.Type type, string name, int parameters){
+		public static MethodInfo method(System.Type type, string name, int parameters){
 			foreach(MethodInfo m in type.GetMethods(all))
 				if(m.Name == name && m.GetParameters().Length == parameters) return m;
 			return null;

@@ -114,7 +114,7 @@ namespace UnityEngine {
 		public Component AddComponent(System.Type type){
 			Component c = (Component)System.Activator.CreateInstance(type);
 			attach(c);
-			if(c is MonoBehaviour mb) Engine.awaken(mb);
+			if(c is MonoBehaviour mb) Engine.refresh(mb);
 			return c;
 		}
 
@@ -177,7 +177,7 @@ namespace UnityEngine {
 			set {
 				if(is_enabled == value) return;
 				is_enabled = value;
-				if(this is MonoBehaviour mb) Engine.enabled_changed(mb);
+				if(this is MonoBehaviour mb) Engine.refresh(mb);
 			}
 		}
 	}
