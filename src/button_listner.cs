@@ -11,8 +11,8 @@ using UnityEngine.UI;
     public void assign_player_climb_listner(GameObject temp){
         player_selected = temp;
         climb_script = player_selected.GetComponent<vFreeClimb>();
-        // Each call adds another listener and keeps earlier ones, so repeated calls make one click
-        // climb repeatedly.
+        // Removed first, so repeated calls leave one listener and one click climbs once.
+        this.GetComponent<Button>().onClick.RemoveListener(climb_script.action_climb);
         this.GetComponent<Button>().onClick.AddListener(climb_script.action_climb);
     }
 }

@@ -78,11 +78,11 @@ public class env_start_meta : MonoBehaviour {
 		} else if (start_effects_type == start_effects.random_after) {
 
 
-			// Levels up to random_after_no follow public_seq_array when it has an entry for them.
-			// Later levels keep the random pick.
+			// Levels up to random_after_no follow public_seq_array when it has an entry other than -1
+			// for them. Later levels keep the random pick.
 			if(GameManager.level_no <= random_after_no){
 			
-				if(GameManager.level_no<public_seq_array.Length)
+				if(GameManager.level_no<public_seq_array.Length && public_seq_array[GameManager.level_no]!=-1)
 					skybox_no = public_seq_array[GameManager.level_no];
 
 			}

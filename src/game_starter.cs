@@ -245,6 +245,10 @@ public class game_starter : MonoBehaviour {
 
 	public void set_mission_desc_values(){
 
+		if(pos_script==null){
+			return;
+		}
+
 		require_score_text.text = pos_script.more_than_health_value.ToString()+" %";
 
 		remaining_time.text = pos_script.star_time.ToString()+" s";

@@ -32,6 +32,8 @@ public class guided_golden_shot : MonoBehaviour {
 
 		if (obj_to_shot_on == null) {
 
+			enable_all ();
+
 			return;
 		}
 

@@ -22,8 +22,12 @@ public class local_eulerangle_anim : MonoBehaviour {
 			return;
 		}
 
-		// This stays near -90: at speed 10 and 60 fps it is about -89.83.
-		float lerp_value = Mathf.MoveTowards (-90, 0, speed*Time.deltaTime);
+		// Heads for target_limit, and turns back to the other limit once it is reached.
+		float lerp_value = Mathf.MoveTowardsAngle (transform.localEulerAngles.x, target_limit, speed*Time.deltaTime);
+
+		if (lerp_value == target_limit) {
+			assign_next_value ();
+		}
 
 		transform.localEulerAngles= Vector3.MoveTowards(transform.localEulerAngles,new Vector3(lerp_value,transform.localEulerAngles.y,transform.localEulerAngles.z ),speed*Time.deltaTime);
 

@@ -94,7 +94,7 @@ public class player_damage_controller : MonoBehaviour {
 		// While paused, the overlay is made fully transparent.
 		if (Time.timeScale < 0.1f) {
 		
-			if(damage_shower_texture.color.a > 0){
+			if(damage_shower_texture!=null && damage_shower_texture.color.a > 0){
 				damage_shower_texture.color = new Vector4(r,g,b,0);
 			}
 		
@@ -144,7 +144,9 @@ public class player_damage_controller : MonoBehaviour {
 				
 				is_player_dead = true;
 
-				damage_shower_texture.enabled = false;
+				if(damage_shower_texture!=null){
+					damage_shower_texture.enabled = false;
+				}
 				
 				if (GameObject.FindGameObjectWithTag ("ingamegui") != null) {
 				

@@ -39,7 +39,7 @@ public class weapon_selection : MonoBehaviour {
 				guns[1].SetActive (true);
 				temp = 1;
 			}
-				if (i == temp) {
+				if (i == temp || temp >= guns.Length) {
 					if (temp < guns.Length) {
 						this.guns [temp].SetActive (true);
 						charac_selec.SendMessage ("make_character_on", temp);

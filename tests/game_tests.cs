@@ -23,6 +23,12 @@ public class game_tests : game {
 		Assert.Equal("50 %", text("required_health"));
 		Assert.Equal("60 s", text("star_time"));
 		Assert.Equal(1, count("sound: kill_them_all"));
+		start();
+		System.Action scene = Engine.scenes[1];
+		Engine.scenes[1] = () => { scene(); get<game_starter>("game_starter").env_array[1] = null; };
+		run("camera level_btn_pressed 1", "Weapon_Selection next_pressed", "wait 0.05");
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(1, count("sound: kill_them_all"));
 	}
 
 	[Fact]
@@ -87,6 +93,9 @@ public class game_tests : game {
 		Assert.False(guided_golden_shot.is_auto_shot);
 		Assert.NotNull(find("crosshair"));
 		Assert.True(get<MouseLook>("player_1(Clone)").enabled);
+		find("board_center").tag = "Untagged";
+		run("golden_shot play_golden_shot");
+		Assert.NotNull(find("crosshair"));
 	}
 
 	[Fact]
@@ -118,6 +127,12 @@ public class game_tests : game {
 		run("wait 0.5");
 		Assert.NotNull(find("lose_panel"));
 		Assert.Null(find("win_panel"));
+		play();
+		run("game_starter start_the_game");
+		get<player_damage_controller>("player_1(Clone)").damage_shower_texture = null;
+		run("player_1(Clone) make_damage 100", "wait 0.5");
+		Assert.Equal(1, count("sound: player_killed"));
+		Assert.NotNull(find("lose_panel"));
 	}
 
 	[Fact]
@@ -160,6 +175,12 @@ public class game_tests : game {
 		play();
 		run("gun");
 		Assert.True(get<vFreeClimb>("player_1(Clone)").is_climbing);
+		Assert.Equal(1, count("starts climbing"));
+		GameObject player = find("player_1(Clone)");
+		player.SetActive(false);
+		player.SetActive(true);
+		run("gun");
+		Assert.Equal(2, count("starts climbing"));
 	}
 
 	[Fact]
@@ -216,6 +237,12 @@ public class game_tests : game {
 		Assert.Equal(0.01f, RenderSettings.fogDensity);
 		get<env_start_meta>("env_start_meta").fog_settings();
 		Assert.InRange(RenderSettings.fogDensity, 0.01f, 0.02f);
+		to_game(1, 1);
+		look = get<env_start_meta>("env_start_meta");
+		look.start_effects_type = env_start_meta.start_effects.random_after;
+		look.public_seq_array = new[] { -1, -1 };
+		run("wait 0.05");
+		Assert.Equal(look.ambient_color[look.skyboxes[0] == RenderSettings.skybox ? 0 : 1], RenderSettings.ambientLight);
 	}
 
 	[Fact]
@@ -229,13 +256,15 @@ public class game_tests : game {
 	}
 
 	[Fact]
-	public void the_flag_turns_only_while_the_game_runs_and_no_auto_shot_is_on(){
+	public void the_flag_swings_between_its_limits_only_while_the_game_runs_and_no_auto_shot_is_on(){
 		play();
 		Transform flag = find("flag").transform;
 		run("wait 0.5");
 		Assert.Equal(0, flag.localEulerAngles.x);
 		run("game_starter start_the_game", "wait 1");
-		Assert.InRange(flag.localEulerAngles.x, 349, 351);
+		Assert.InRange(flag.localEulerAngles.x, 9, 11);
+		run("wait 9");
+		Assert.InRange(flag.localEulerAngles.x, 79, 81);
 		guided_golden_shot.is_auto_shot = true;
 		float x = flag.localEulerAngles.x;
 		run("wait 0.5");

@@ -53,6 +53,10 @@ public class menu_tests : game {
 		Assert.Null(find("gun_1"));
 		Assert.NotNull(find("john"));
 		Assert.Equal(2, PlayerPrefs.GetInt("current_weapon"));
+		game_data.Instance.set_ist_weapon_no(5);
+		run("Weapon_Selection back_pressed", "camera level_btn_pressed 3");
+		Assert.NotNull(find("gun_1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("current_weapon"));
 	}
 
 	[Fact]

@@ -162,6 +162,12 @@ namespace UnityEngine {
 		public static float MoveTowards(float current, float target, float max_delta){
 			return Abs(target - current) <= max_delta ? target : current + System.MathF.Sign(target - current) * max_delta;
 		}
+
+		// Along the shorter way round; the target itself once within max_delta.
+		public static float MoveTowardsAngle(float current, float target, float max_delta){
+			float delta = ((target - current) % 360 + 540) % 360 - 180;
+			return Abs(delta) <= max_delta ? target : MoveTowards(current, current + delta, max_delta);
+		}
 	}
 
 	public static class Random {
