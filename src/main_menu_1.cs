@@ -145,7 +145,7 @@ public class main_menu_1 : MonoBehaviour
 
 				#region screen_settings
 				// This keeps the screen awake and fixes landscape for the whole session.
-				Screen.sleepTimeout = (int)SleepTimeout.NeverSleep ;
+				Screen.sleepTimeout = SleepTimeout.NeverSleep ;
 				Screen.orientation = ScreenOrientation.LandscapeLeft;
 			#endregion
 		}

@@ -68,7 +68,7 @@ public class more_games_scroll : MonoBehaviour {
 			if(distance[i]> max_distance){
 				
 				
-				buttons[i].transform.localScale = new Vector3(0.2f ,0.2f ,0.1f);
+				buttons[i].transform.localScale = start;
 				
 			}
 
