@@ -30,7 +30,7 @@ public class env_start_meta : MonoBehaviour {
 	
 	public fog_checker fog_value;
 
-	private float fog_intial_value = 0.01f;
+	private float fog_initial_value = 0.01f;
 	
 	private float fog_final_value = 0.02f;
 
@@ -60,7 +60,7 @@ public class env_start_meta : MonoBehaviour {
 				
 				RenderSettings.fogColor = ambient_color[skybox_no];
 				// Density is picked between 0.01 and 0.02.
-				RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+				RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
 
 				if(GameObject.FindGameObjectWithTag ("env")!=null){
 				
@@ -69,7 +69,7 @@ public class env_start_meta : MonoBehaviour {
 					// If the environment sets should_not_fog, fog stays at the lowest density of
 					// 0.01.
 					if(checks_should_not_fog){
-							RenderSettings.fogDensity = fog_intial_value;
+							RenderSettings.fogDensity = fog_initial_value;
 					}
 				}
 
@@ -106,7 +106,7 @@ public class env_start_meta : MonoBehaviour {
 			if(fog_value == fog_checker.use_fog){
 				
 				RenderSettings.fogColor = ambient_color[skybox_no];
-				RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+				RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
 
 				
 				if(GameObject.FindGameObjectWithTag ("env")!=null){
@@ -114,7 +114,7 @@ public class env_start_meta : MonoBehaviour {
 					bool checks_should_not_fog = GameObject.FindGameObjectWithTag ("env").GetComponent<array_start_pos>().should_not_fog;
 					
 					if(checks_should_not_fog){
-						RenderSettings.fogDensity = fog_intial_value;
+						RenderSettings.fogDensity = fog_initial_value;
 					}
 				}
 				
@@ -144,7 +144,7 @@ public class env_start_meta : MonoBehaviour {
 			if(fog_value == fog_checker.use_fog){
 				
 				RenderSettings.fogColor = ambient_color[skybox_no];
-				RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+				RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
 			}
 
 		}
@@ -158,7 +158,7 @@ public class env_start_meta : MonoBehaviour {
 	
 		if(fog_value == fog_checker.use_fog){
 			
-			RenderSettings.fogDensity = Random.Range(fog_intial_value,fog_final_value);
+			RenderSettings.fogDensity = Random.Range(fog_initial_value,fog_final_value);
 		}
 	
 	}

@@ -40,7 +40,7 @@ public class guided_golden_shot : MonoBehaviour {
 
 		is_auto_shot = true;
 		
-		StartCoroutine (play_the_atuo_action(obj_to_shot_on));
+		StartCoroutine (play_the_auto_action(obj_to_shot_on));
 
 	}
 
@@ -50,7 +50,7 @@ public class guided_golden_shot : MonoBehaviour {
 	/// target. The player zooms if needed, fires, and input is restored. The flag is cleared 0.2
 	/// seconds after the shot.
 	/// </summary>
-	IEnumerator play_the_atuo_action (GameObject target_obj) {
+	IEnumerator play_the_auto_action (GameObject target_obj) {
 
 		yield return new WaitForSeconds (0.1f);
 
