@@ -14,9 +14,9 @@ public class character_selection_main_menu : MonoBehaviour {
     }
 
     public void off_all_characters(){
-        foreach (GameObject temp in characters)
+        foreach (GameObject character in characters)
         {
-            temp.SetActive(false);
+            character.SetActive(false);
         }
     }
 }

@@ -555,8 +555,8 @@ public class main_menu_1 : MonoBehaviour
 	/// </summary>
 	public void show_total_coins()
 	{
-		show_values[] temp3 = FindObjectsOfType(typeof(show_values)) as show_values[];
-		foreach(show_values i in temp3)
+		show_values[] values = FindObjectsOfType(typeof(show_values)) as show_values[];
+		foreach(show_values i in values)
 		{
 			i.show();
 		}

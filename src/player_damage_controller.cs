@@ -25,16 +25,16 @@ public class player_damage_controller : MonoBehaviour {
 	void Start () {
 	
 		// GetInt returns 0 for a missing key, which counts as armour 0. -1 means no armour.
-		int get_shield_value = PlayerPrefs.GetInt("armour_selected");
+		int armour_no = PlayerPrefs.GetInt("armour_selected");
 
 
-		if(get_shield_value != -1){
+		if(armour_no != -1){
 
 			// Armour starts damage below zero: armour 2 gives -140, so 240 damage is needed to
 			// reach 100.
-			overall_damage =  -(100 + (get_shield_value*20) );
+			overall_damage =  -(100 + (armour_no*20) );
 
-			int shield_value = PlayerPrefs.GetInt("shield_"+get_shield_value.ToString());
+			int shield_value = PlayerPrefs.GetInt("shield_"+armour_no.ToString());
 
 			// One shield of this type is used up, never going below 0. Resetting armour_selected
 			// to -1 limits the armour to this level.
@@ -42,10 +42,10 @@ public class player_damage_controller : MonoBehaviour {
 
 			if(shield_value>=0){
 			
-				PlayerPrefs.SetInt("shield_"+get_shield_value.ToString(),shield_value);
+				PlayerPrefs.SetInt("shield_"+armour_no.ToString(),shield_value);
 			}else{
 			
-				PlayerPrefs.SetInt("shield_"+get_shield_value.ToString(),0);
+				PlayerPrefs.SetInt("shield_"+armour_no.ToString(),0);
 			}
 
 			PlayerPrefs.SetInt("armour_selected",-1);

@@ -30,23 +30,23 @@ public class weapon_selection : MonoBehaviour {
 	/// </summary>
 	public void activate_weapon(){
 		charac_selec = GameObject.FindGameObjectWithTag ("character_main_menu");
-		int temp = game_data.Instance.get_ist_weapon_no ();
+		int weapon_no = game_data.Instance.get_ist_weapon_no ();
 
 		// Slot 0 of guns is never shown; weapon numbers start at 1, and a saved number of 0 is
 		// treated as weapon 1.
 		for(int i=1;i<guns.Length;i++) {
-			if (temp == 0) {
+			if (weapon_no == 0) {
 				guns[1].SetActive (true);
-				temp = 1;
+				weapon_no = 1;
 			}
-				if (i == temp || temp >= guns.Length) {
-					if (temp < guns.Length) {
-						this.guns [temp].SetActive (true);
-						charac_selec.SendMessage ("make_character_on", temp);
+				if (i == weapon_no || weapon_no >= guns.Length) {
+					if (weapon_no < guns.Length) {
+						this.guns [weapon_no].SetActive (true);
+						charac_selec.SendMessage ("make_character_on", weapon_no);
 					} else {
-						temp = 1;
-						this.guns[temp].SetActive (true);
-						charac_selec.SendMessage ("make_character_on", temp);
+						weapon_no = 1;
+						this.guns[weapon_no].SetActive (true);
+						charac_selec.SendMessage ("make_character_on", weapon_no);
 						Debug.Log ("guns number is wrongly selected");
 					}
 				} else {
@@ -55,7 +55,7 @@ public class weapon_selection : MonoBehaviour {
 
 		}
 
-		current_weapon = temp;
+		current_weapon = weapon_no;
 		charac_selec.SendMessage ("make_character_on", current_weapon);
 		PlayerPrefs.SetInt ("current_weapon", current_weapon); 
 	}
@@ -67,12 +67,12 @@ public class weapon_selection : MonoBehaviour {
 		}
 	}
 
-	public  void next_weapon_btn_click(int temp){
+	public  void next_weapon_btn_click(int weapon_no){
 		this.guns[current_weapon].SetActive (false);
 
 		// Moving to a higher number highlights john and hides roger's objects; the same or a lower
 		// number does the reverse.
-		if (current_weapon < temp) {
+		if (current_weapon < weapon_no) {
 			button_john.GetComponent<Image> ().sprite = visible_layer_john;
 			button_roger.GetComponent<Image> ().sprite = dim_layer_roger;
 			if (obj_roger.Length > 0) {
@@ -92,7 +92,7 @@ public class weapon_selection : MonoBehaviour {
 			}
 		}
 			
-			current_weapon = temp;
+			current_weapon = weapon_no;
 		// Wraps past the last gun back to 1, e.g. with 3 guns, 3 becomes 1.
 		if (current_weapon >= total_weapons) {
 			current_weapon = 1;
@@ -104,9 +104,9 @@ public class weapon_selection : MonoBehaviour {
 
 	public void show_total_coins(){
 		// Only active show_values objects are found, so inactive ones keep their old totals.
-		show_values[] temp2 = FindObjectsOfType(typeof(show_values)) as show_values[];
-		foreach(show_values temp in temp2){
-			temp.show ();
+		show_values[] values = FindObjectsOfType(typeof(show_values)) as show_values[];
+		foreach(show_values i in values){
+			i.show ();
 		}
 	}
 
