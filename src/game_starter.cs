@@ -57,8 +57,6 @@ public class game_starter : MonoBehaviour {
 		// unset.
 		if (play_it_is) {
 
-			GameManager game_manager_script = Camera.main.GetComponent<GameManager>();
-
 			return;
 
 		}
@@ -95,7 +93,7 @@ public class game_starter : MonoBehaviour {
 		// The weapon number indexes players, so it must fall within that array.
 		int weapon_no = game_data.Instance.get_ist_weapon_no();
 
-		GameObject instantiated_player = Instantiate (players[weapon_no]) as GameObject;
+		Instantiate (players[weapon_no]);
 
 	}
 

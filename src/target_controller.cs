@@ -51,11 +51,7 @@ public class target_controller : MonoBehaviour {
 		
 		if (target_type_selected == target_type.circular_target) {
 			
-			// This local shadows the field, so the field's default is left unchanged.
-			int score_made = gameObject.GetComponent<cal_board_score>().get_scores(hit_point);
-			
-			
-			return score_made;
+			return gameObject.GetComponent<cal_board_score>().get_scores(hit_point);
 			
 			
 		}
